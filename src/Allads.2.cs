@@ -2,15 +2,10 @@ using UnityEngine;
 using GoogleMobileAds.Api;
 using ChartboostSDK;
 
-public class Allads : MonoBehaviour {
+public partial class Allads : MonoBehaviour {
 	
 
-	// Use this for initialization
-	void Start () {
-		ChartBoostInt ();
-	}
-
-	public void ChartBoostInt() {
+	void ChartBoostSetup() {
 		Chartboost.didFailToLoadInterstitial += (CBLocation location, CBImpressionError error) => {
 			Debug.Log("didFailToLoadInterstitial: " + location + " Error: " + error);
 		};
@@ -20,30 +15,8 @@ public class Allads : MonoBehaviour {
 		};
 		
 		Chartboost.cacheRewardedVideo(CBLocation.Default);
-		Chartboost.cacheInterstitial (CBLocation.Default);
 
 			
-	}
-
-	// Update is called once per frame
-	void Update () {
-
-	}
-
-	public void unityWithAdmob(){
-		#if UNITY_EDITOR
-		print ("daaaaattttaaaa222222222");
-		
-		
-		if (Chartboost.hasInterstitial (CBLocation.Default)) {
-
-			
-			Chartboost.showInterstitial (CBLocation.Default);
-		} else {
-			Chartboost.cacheInterstitial (CBLocation.Default);
-
-		}
-		#endif
 	}
 
 	public void rewardVideo(){

@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 /// Hub for full-screen ads from several networks. Other scripts call its public methods, and each
 /// one shows nothing when that network has no ad ready.
 /// </summary>
-public class Allads : MonoBehaviour {
+public partial class Allads : MonoBehaviour {
 
     // Here is your unit's ID.
     private const string MY_BANNERS_AD_UNIT_ID = "YOUR_ADMOB_BANNER_UNIT_ID";
@@ -25,6 +25,7 @@ void Start () {
         CB.Chartboost.setAutoCacheAds(autocache);
         CB.Chartboost.setMediation(CB.CBMediation.AdMob, "1.0");
         CB.Chartboost.cacheInterstitial(CB.CBLocation.Default);
+        ChartBoostSetup();
         AppLovin.InitializeSdk();
          AppLovin.PreloadInterstitial();
 

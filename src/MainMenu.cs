@@ -54,7 +54,7 @@ public class MainMenu : MonoBehaviour {
 
     public void VolumeButton()
     {
-       
-
+        Play_Click();
+        AudioListener.volume = AudioListener.volume > 0 ? 0 : 1;
     }
 }

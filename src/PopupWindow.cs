@@ -357,9 +357,9 @@ public class PopupWindow : MonoBehaviour {
         inputTextScore.text = inputTotalScore.ToString ();
         inputMenuScore.text = inputTotalScore.ToString ();
 
-        // On Android the back button arrives as KeyCode.Escape. GetKey is true on every frame the
-        // key is held, and each of those frames calls Pause.
-        if (Input.GetKey (KeyCode.Escape)) {
+        // On Android the back button arrives as KeyCode.Escape. GetKeyDown is true only on the
+        // frame the key goes down, so each press calls Pause once.
+        if (Input.GetKeyDown (KeyCode.Escape)) {
             Pause ();
         }
 

@@ -32,6 +32,18 @@ namespace ChartboostSDK
         public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
         public static event Action<CBLocation, CBImpressionError> didFailToLoadRewardedVideo;
 
+        static Chartboost()
+        {
+            Engine.resetting += () =>
+            {
+                interstitials.Clear();
+                rewardedVideos.Clear();
+                autoCache = false;
+                mediation = null;
+                didFailToLoadInterstitial = didFailToLoadRewardedVideo = null;
+            };
+        }
+
         public static void setAutoCacheAds(bool autoCacheAds)
         {
             autoCache = autoCacheAds;

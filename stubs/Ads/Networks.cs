@@ -9,6 +9,11 @@ namespace UnityEngine.Advertisements
     {
         static bool ready;
 
+        static Advertisement()
+        {
+            Engine.resetting += () => ready = false;
+        }
+
         public static void Initialize(string gameId)
         {
             ready = true;
@@ -35,16 +40,23 @@ namespace GoogleMobileAds.Api
 
 public static class AppLovin
 {
+    static bool initialized;
     static bool preloaded;
     public static string listener;
 
+    static AppLovin()
+    {
+        Engine.resetting += () => { initialized = preloaded = false; listener = null; };
+    }
+
     public static void InitializeSdk()
     {
+        initialized = true;
     }
 
     public static void PreloadInterstitial()
     {
-        preloaded = true;
+        preloaded = initialized;
     }
 
     public static void SetUnityAdListener(string gameObjectName)
@@ -95,7 +107,7 @@ public static class AN_PoupsProxy
 
 public class AndroidAdMobController
 {
-    public static AndroidAdMobController instance { get; } = new AndroidAdMobController();
+    public static AndroidAdMobController instance { get; private set; } = new AndroidAdMobController();
     string unitId;
     bool loaded;
     public GoogleGender gender;
@@ -106,6 +118,11 @@ public class AndroidAdMobController
     public event Action OnInterstitialLoaded;
     public event Action OnInterstitialOpened;
     public event Action<string> OnAdInAppRequest;
+
+    static AndroidAdMobController()
+    {
+        Engine.resetting += () => instance = new AndroidAdMobController();
+    }
 
     public void Init(string adUnitId)
     {

@@ -21,6 +21,8 @@ namespace UnityEngine
         internal static int? pendingLevel;
         public static int level = -1;
         public static bool quit;
+        // Stand-ins of other outside code forget their state here too.
+        public static event Action resetting;
 
         public static string scene => level < 0 ? null : scenes[level].Key;
 
@@ -31,6 +33,7 @@ namespace UnityEngine
             pressed = null; pendingLevel = null; level = -1; quit = false;
             Time.timeScale = 1;
             AudioListener.volume = 1;
+            resetting?.Invoke();
         }
 
         public static void AddScene(string name, Action build)

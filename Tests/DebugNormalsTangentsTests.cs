@@ -21,4 +21,15 @@ public class DebugNormalsTangentsTests : Game
         Engine.Frame();
         Assert.Empty(Engine.lines);
     }
+
+    [Fact]
+    public void DrawsNothingForAMeshWithoutTangents()
+    {
+        Play("Level 2");
+        Find<DebugNormalsTangents>().target = new Mesh { vertices = new[] { new Vector3(0, 0, 0) }, normals = new[] { new Vector3(0, 0, 1) }, tangents = new Vector4[0] };
+        Engine.printed.Clear();
+        Engine.Frame();
+        Assert.Empty(Engine.lines);
+        Assert.DoesNotContain(Engine.printed, l => l.StartsWith("error"));
+    }
 }

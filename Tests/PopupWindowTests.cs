@@ -14,8 +14,8 @@ public class PopupWindowTests : Game
         Assert.False(popup.canvasSuccess.enabled || popup.canvasFail.enabled || popup.canvasPause.enabled);
         Assert.Equal("Snake 5", popup.Animal.material.name);
         Assert.Equal(new Vector3(40, 0, 5), popup.inputDragSnake.transform.position);
-        Assert.True(popup.inputDragLevels[4].activeSelf && popup.L5_T3.activeSelf && popup.cfpp.activeSelf);
-        Assert.False(popup.inputDragLevels[3].activeSelf || popup.L4_T1.activeSelf || popup.Rate_Canvas.activeSelf);
+        Assert.True(popup.inputDragLevels[4].activeSelf && popup.L5_T3.activeSelf && popup.Rate_Canvas.activeSelf);
+        Assert.False(popup.inputDragLevels[3].activeSelf || popup.L4_T1.activeSelf || popup.cfpp.activeSelf);
         Assert.Contains("ad Chartboost interstitial at Default via AdMob", Engine.printed);
         Assert.Equal(1, Time.timeScale);
     }
@@ -91,15 +91,18 @@ public class PopupWindowTests : Game
     }
 
     [Fact]
-    public void BothResultsShowOneInterstitial()
+    public void AFailAskedAfterASuccessShowsNoSecondResultNorInterstitial()
     {
         var popup = Play("Level 1");
         Engine.printed.Clear();
         popup.Count_Cat = 1;
+        Engine.Frame();
+        popup.inputPlayer = 1;
         Engine.Run(3.1f);
         popup.inputPlayer = 1;
         Engine.Run(3.1f);
-        Assert.True(popup.canvasSuccess.enabled && popup.canvasFail.enabled);
+        Assert.True(popup.canvasSuccess.enabled);
+        Assert.False(popup.canvasFail.enabled);
         Assert.Equal(new[] { "ad Unity Ads video" }, Engine.printed.Where(l => l.StartsWith("ad ")));
     }
 
@@ -131,6 +134,14 @@ public class PopupWindowTests : Game
         Assert.True(popup.cfpp.activeSelf);
         Assert.False(popup.canvasPause.enabled);
         Assert.Equal("animation Forward on Panel_Quest", Engine.printed.Last());
+        popup.Pause();
+        Engine.Run(1);
+        Engine.Press(KeyCode.Escape);
+        Engine.Frame();
+        popup.Resume();
+        Engine.Run(1);
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(popup.cfpp.activeSelf);
     }
 
     [Theory]
@@ -153,8 +164,7 @@ public class PopupWindowTests : Game
     public void RateAnswersStoreValueRateAndHideThePrompt()
     {
         var popup = Play("Level 8");
-        popup.Rate_Canvas.SetActive(true);
-        popup.cfpp.SetActive(false);
+        Assert.True(popup.Rate_Canvas.activeSelf);
         popup.Rate_Later();
         Assert.False(popup.Rate_Canvas.activeSelf);
         Assert.True(popup.cfpp.activeSelf);
@@ -163,6 +173,9 @@ public class PopupWindowTests : Game
         popup.Rate_OK();
         Assert.False(popup.Rate_Canvas.activeSelf);
         Assert.Equal(Store, Engine.printed.Last());
+        popup = Play("Level 11");
+        Assert.False(popup.Rate_Canvas.activeSelf);
+        Assert.True(popup.cfpp.activeSelf);
     }
 
     [Fact]

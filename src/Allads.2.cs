@@ -20,7 +20,6 @@ public partial class Allads : MonoBehaviour {
 	}
 
 	public void rewardVideo(){
-		#if UNITY_EDITOR
 		print ("daaaaattttaaaa");
 		
 		
@@ -32,6 +31,5 @@ public partial class Allads : MonoBehaviour {
 			Chartboost.cacheRewardedVideo (CBLocation.Default);
 			print ("notvideo");
 		}
-		#endif
 	}
 }

@@ -28,7 +28,7 @@ public class DebugNormalsTangents : MonoBehaviour
         var normals = _target.normals;
         var tangents = _target.tangents;
 
-        var count = _target.vertexCount;
+        var count = Mathf.Min(_target.vertexCount, normals.Length, tangents.Length);
 
         Color colorNormal = new Color(0f, 1f, 0.2f, 0.3f);
         Color colorTangent = new Color(1f, 0f, 0.2f, 0.3f);

@@ -196,7 +196,6 @@ public class PopupWindow : MonoBehaviour {
 
 
 
-        PlayerPrefs.SetInt("ValueRate", 2);       
         // The level argument is a zero-based index from "0" to "10", matching the Level 1 to Level
         // 11 headers. int.Parse throws if the argument is not a number. PlayerMaterials,
         // inputDragLevels and DogPositions each need at least currentLevel + 1 entries.
@@ -380,12 +379,11 @@ public class PopupWindow : MonoBehaviour {
            
         }
 
-        // Any other script can ask for a fail by setting inputPlayer to 1. It is cleared at once,
-        // so each request starts Wait_Fail only once. This path does not check the inputLevel
-        // latch.
-        if (inputPlayer == 1) {
+        // Any other script can ask for a fail by setting inputPlayer to 1. Like the time-out, the
+        // request starts Wait_Fail only while no result has been latched, and latches the level.
+        if (inputPlayer == 1 && inputLevel == 0) {
             inputPlayer = 0;
-          
+            inputLevel = 1;
 
             StartCoroutine (Wait_Fail ());
 
@@ -632,6 +630,7 @@ public class PopupWindow : MonoBehaviour {
 		}
 
     public void Pause() {
+        if (canvasPause.enabled) return;
         AudioSource.PlayClipAtPoint(Sound_Touch, Camera.main.transform.position);
         StartCoroutine (Wait_Pause ());
     }

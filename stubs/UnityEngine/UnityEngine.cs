@@ -221,6 +221,11 @@ namespace UnityEngine
         {
             return (float)Math.Floor(f);
         }
+
+        public static int Min(params int[] values)
+        {
+            return values.Min();
+        }
     }
 
     public struct Vector3

@@ -9,8 +9,7 @@ public class AddName : MonoBehaviour {
     void Start () {
 
         // The level argument must be an integer inside PlayerMaterials' range, or this throws.
-        int int_temp = int.Parse(MadLevelManager.MadLevel.arguments);
-        Animal.material = PlayerMaterials[int_temp];
+        Animal.material = PlayerMaterials[int.Parse(MadLevelManager.MadLevel.arguments)];
 
     }
 

@@ -40,9 +40,9 @@ public class DebugNormalsTangents : MonoBehaviour
             var tangent = tangents[i];
             // Tangent w holds the handedness sign, ±1; scaling by it flips mirrored vertices, and
             // the cast drops w.
-            var bitangent = (Vector3)(tangent * tangent.w);
+            var signedTangent = (Vector3)(tangent * tangent.w);
             Debug.DrawLine(position, position + normal * _lineLength, colorNormal, 0.01f, false);
-            Debug.DrawLine(position, position + bitangent * _lineLength, colorTangent, 0.01f, false);
+            Debug.DrawLine(position, position + signedTangent * _lineLength, colorTangent, 0.01f, false);
         }
     }
 }

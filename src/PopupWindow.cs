@@ -47,7 +47,7 @@ public class PopupWindow : MonoBehaviour {
     public int Count_Mouse;
 
     public int inputPlayer;
-    int inputLevel;
+    int resultStarted;
     float sec, min;
     public GameObject cfpp;
 
@@ -308,9 +308,9 @@ public class PopupWindow : MonoBehaviour {
         interval -= Time.deltaTime;
         sec = seconds % 60f;
         min = Mathf.Floor((seconds % 3600f) / 60f);
-        string SS = "" + min;
-        string HH = sec > 0 ? " : " + doubleDigitFormat((uint)sec) : " : 00";
-        return SS + HH;
+        string MM = "" + min;
+        string SS = sec > 0 ? " : " + doubleDigitFormat((uint)sec) : " : 00";
+        return MM + SS;
     }
 
     string doubleDigitFormat(uint value) {
@@ -367,11 +367,11 @@ public class PopupWindow : MonoBehaviour {
         }
 
 
-        // The time-out fires once. Setting inputLevel to 1 latches the level, so neither this
+        // The time-out fires once. Setting resultStarted to 1 latches the level, so neither this
         // branch nor any success branch can start a second result coroutine.
-        if (interval < 0 && inputLevel == 0) {
+        if (interval < 0 && resultStarted == 0) {
             interval = 0;
-            inputLevel = 1;
+            resultStarted = 1;
             inputTime.text = "00:00";
            
            
@@ -381,9 +381,9 @@ public class PopupWindow : MonoBehaviour {
 
         // Any other script can ask for a fail by setting inputPlayer to 1. Like the time-out, the
         // request starts Wait_Fail only while no result has been latched, and latches the level.
-        if (inputPlayer == 1 && inputLevel == 0) {
+        if (inputPlayer == 1 && resultStarted == 0) {
             inputPlayer = 0;
-            inputLevel = 1;
+            resultStarted = 1;
 
             StartCoroutine (Wait_Fail ());
 
@@ -398,10 +398,10 @@ public class PopupWindow : MonoBehaviour {
             Cat_Level_1.color = Color.blue;
 
             Cat_Level_1.text = Count_Cat.ToString ();
-            if (Count_Cat>= 1 && inputLevel == 0) {
+            if (Count_Cat>= 1 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -410,10 +410,10 @@ public class PopupWindow : MonoBehaviour {
             Goat_Level_2.text = Count_Goat.ToString ();
             Cow_Level_2.text = Count_Cow.ToString ();
 
-            if (Count_Goat >= 2 && Count_Cow >= 2 && inputLevel == 0) {
+            if (Count_Goat >= 2 && Count_Cow >= 2 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
 
             }
@@ -425,10 +425,10 @@ public class PopupWindow : MonoBehaviour {
             Pig_Level_3.text = Count_Pig.ToString ();
             Sheep_Level_3.text = Count_Sheep.ToString ();
 
-            if (Count_Goat >= 2 && Count_Pig >= 2 && Count_Sheep >= 2 && inputLevel == 0) {
+            if (Count_Goat >= 2 && Count_Pig >= 2 && Count_Sheep >= 2 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -437,10 +437,10 @@ public class PopupWindow : MonoBehaviour {
             Dog_Level_4.text = Count_Dog.ToString ();
             Cat_Level_4.text = Count_Cat.ToString ();
 
-            if (Count_Horse >= 3 && Count_Dog >= 3 && Count_Cat >= 3 && inputLevel == 0) {
+            if (Count_Horse >= 3 && Count_Dog >= 3 && Count_Cat >= 3 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -450,10 +450,10 @@ public class PopupWindow : MonoBehaviour {
             Calf_Level_5.text = Count_Calf.ToString ();
             Man_Level_5.text = Count_Male.ToString ();
 
-            if (Count_Female >= 3 && Count_Calf >= 3 && Count_Male >= 3 && inputLevel == 0) {
+            if (Count_Female >= 3 && Count_Calf >= 3 && Count_Male >= 3 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -463,10 +463,10 @@ public class PopupWindow : MonoBehaviour {
             Rooster_Level_6.text = Count_Rooster.ToString ();
             PigBaby_Level_6.text = Count_PigBaby.ToString ();
 
-            if (Count_Mouse >= 4 && Count_Rooster >= 4 && Count_PigBaby >= 4 && inputLevel == 0) {
+            if (Count_Mouse >= 4 && Count_Rooster >= 4 && Count_PigBaby >= 4 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -476,10 +476,10 @@ public class PopupWindow : MonoBehaviour {
             Chick_Level_7.text = Count_Chick.ToString ();
             Hen_Level_7.text = Count_Hen.ToString ();
 
-            if (Count_Spider >= 4 && Count_Chick >= 4 && Count_Hen >= 4 && inputLevel == 0) {
+            if (Count_Spider >= 4 && Count_Chick >= 4 && Count_Hen >= 4 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -489,10 +489,10 @@ public class PopupWindow : MonoBehaviour {
             Dog_Level_8.text = Count_Dog.ToString ();
             Horse_Level_8.text = Count_Horse.ToString ();
 
-            if (Count_Cow >= 4 && Count_Dog >= 4 && Count_Horse >= 4 && inputLevel == 0) {
+            if (Count_Cow >= 4 && Count_Dog >= 4 && Count_Horse >= 4 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -502,10 +502,10 @@ public class PopupWindow : MonoBehaviour {
             Mouse_Level_9.text = Count_Mouse.ToString ();
             Female_Level_9.text = Count_Female.ToString ();
 
-            if (Count_Goat >= 4 && Count_Mouse >= 4 && Count_Female >= 3 && inputLevel == 0) {
+            if (Count_Goat >= 4 && Count_Mouse >= 4 && Count_Female >= 3 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -517,10 +517,10 @@ public class PopupWindow : MonoBehaviour {
             Horse_Level_10.text = Count_Horse.ToString ();
             Cat_Level_10.text = Count_Cat.ToString ();
 
-            if (Count_Male >= 4 && Count_Horse >= 4 && Count_Cat >= 4 && inputLevel == 0) {
+            if (Count_Male >= 4 && Count_Horse >= 4 && Count_Cat >= 4 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
 
             }
         }
@@ -530,10 +530,10 @@ public class PopupWindow : MonoBehaviour {
             Dog_Level_11.text = Count_Dog.ToString ();
             Cow_Level_11.text = Count_Cow.ToString ();
 
-            if (Count_Goat >= 4 && Count_Dog >= 4 && Count_Cow >= 4 && inputLevel == 0) {
+            if (Count_Goat >= 4 && Count_Dog >= 4 && Count_Cow >= 4 && resultStarted == 0) {
 
                 StartCoroutine (Wait_Success ());
-                inputLevel = 1;
+                resultStarted = 1;
             }
         }
     }
